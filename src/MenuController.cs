@@ -377,6 +377,12 @@ public class MenuController : MonoBehaviour
 		}
 	}
 
+	public void BusSelect(int bus)
+	{
+		ButtonClick();
+		PlayerPrefs.SetInt("SelectedBus", bus);
+	}
+
 	public void ButtonClick()
 	{
 		// The click plays only when an AudioSource is assigned and the stored sound setting is on.
