@@ -84,6 +84,7 @@ public static class Scenes
 		gameManager manager = managerObject.AddComponent<gameManager>();
 		managerObject.AddComponent<AudioSource>();
 		manager.GameTime = 120;
+		// The inspector's health and slider, kept where no bus of 1 to 4 is chosen.
 		manager.PlayerHealth = 100;
 		manager.GameUI = Make("GameUI");
 		manager.PausePanel = Make("PausePanel");
