@@ -188,6 +188,7 @@ public class MenuController : MonoBehaviour
 		LevelSelection.SetActive(true);
 		AdsManager.instance.showAd(adLocation.LevelSelection);
 		quitApp = false;
+		Selection = "LevelSelection";
 	}
 
 	public void Rate()
@@ -238,7 +239,7 @@ public class MenuController : MonoBehaviour
 		LevelSelection.SetActive(true);
 		ModeSelection.SetActive(false);
 		quitApp = false;
-		Selection = "MainMenu";
+		Selection = "LevelSelection";
 	}
 
 	public void LevelChecking(int levelNumber)
@@ -307,6 +308,7 @@ public class MenuController : MonoBehaviour
 			ModeSelection.SetActive(true);
 		}
 		LevelSelection.SetActive(false);
+		Selection = "MainMenu";
 	}
 
 	public void ModeSelect(int mode)

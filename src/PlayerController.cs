@@ -22,7 +22,7 @@ public class PlayerController : MonoBehaviour
     }
     void OnTriggerEnter(Collider obj)
     {
-        if(obj.gameObject.tag=="Player")
+        if(obj.gameObject.tag=="Player" && !iscomplete)
         {
             iscomplete = true;
             Manager.levelCompleted();

@@ -156,8 +156,8 @@ public class gameManager : MonoBehaviour
             Timer.text = string.Format("{00:00}:{01:00}",minutes,seconds);
         }
         // This check also runs while paused, so zero health or a boundary hit fails the level even
-        // from the pause screen.
-        if((gameTime < 0 && !timeOver) || PlayerHealth <= 0 || boundry)
+        // from the pause screen, but not once the level is completed.
+        if(!isMissionCompleted && ((gameTime < 0 && !timeOver) || PlayerHealth <= 0 || boundry))
         {
             // This guard starts the fail sequence only once. Once timeOver is set, Update returns
             // here every frame, so the health slider and Escape handling stop running.
@@ -277,7 +277,10 @@ public class gameManager : MonoBehaviour
     public void Resume()
     { 
         GameUI.SetActive(true);
-        AudioListener.volume = 1f;
+        if(PlayerPrefs.GetInt("Sound") == 1)
+        {
+            AudioListener.volume = 1f;
+        }
         isPause = false;
         Time.timeScale = 1f;
         PausePanel.SetActive(false);

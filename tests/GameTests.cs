@@ -262,6 +262,10 @@ public class GameTests
 		Assert.False(Shown("TimeOver"));
 		Run("enter Finish Opponent1");
 		AssertFailed();
+		Run("click Main_Menu", "click MultiPlayer", "click Play", "click LevelChecking 1", "click ModeSelect 1", "wait 3");
+		Run("enter Finish Bus2", "enter Finish Opponent1", "wait 1");
+		Assert.True(Shown("ObjectiveComplete"));
+		Assert.False(Shown("TimeOver"));
 	}
 
 	[Fact]
