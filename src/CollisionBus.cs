@@ -16,7 +16,7 @@ public class CollisionBus : MonoBehaviour
             Manager = GameObject.Find("Game Manager").GetComponent<gameManager>();
         }
 
-        rb = GetComponent<Rigidbody>() as Rigidbody;
+        rb = GetComponent<Rigidbody>();
         
 
 
