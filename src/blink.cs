@@ -11,14 +11,14 @@ public class blink : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(WaitAndPrint(0.25f));
+        StartCoroutine(CycleTextures(0.25f));
     }
 
     /// <summary>
     /// Cycles a, b, c forever, one every waitTime; at 0.25 seconds a full cycle takes 0.75 seconds.
     /// The texture stays unchanged until the first wait ends.
     /// </summary>
-    private IEnumerator WaitAndPrint(float waitTime)
+    private IEnumerator CycleTextures(float waitTime)
     {
         while (true)
         {
